@@ -1,0 +1,88 @@
+using System.IO;
+using System.Threading.Tasks;
+using Xamarin.Forms;
+using LanvoRio.Dependency;
+using System.Collections.Generic;
+using System;
+using System.Reflection;
+
+namespace LanvoRio.Android.src.Dependency
+{
+    public class SaveAndLoad_Android : ISaveAndLoad
+    {
+
+        public void SaveText(string filename, string text)
+        {
+            // Writes to the app's private Personal folder and replaces any file with the same
+            // name.
+            string documentsPath = System.Environment.GetFolderPath(System.Environment.SpecialFolder.Personal);
+            string filePath = System.IO.Path.Combine(documentsPath, filename);
+            System.IO.File.WriteAllText(filePath, text);
+        }
+
+        public async Task<string> LoadTextAsync(string filename)
+        {
+            try
+            {
+                string content = string.Empty;
+                // Reads from the bundled assets, not from the folder that SaveText writes to.
+                using (StreamReader sr = new StreamReader(Forms.Context.Assets.Open(filename)))
+                {
+                    content = sr.ReadToEnd();
+                }
+                return content;
+
+            }
+            catch (Exception e)
+            {
+                throw e;
+            }
+
+        }
+
+
+        public async Task<List<string>> LoadRandomLinesAsync(string filename, List<int> numbers)
+        {
+            List<string> lines = new List<string>();
+
+            using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("PelviVo.Droid.Assets.Content.1game.pgn"))
+            {
+
+                using (StreamReader sr = new StreamReader(stream))
+                {
+                    for (int i = 0; i < numbers.Count; i++)
+                    {
+                        int n = numbers[i];
+                        char[] line = new char[80];
+                        // Each record is taken as 80 characters plus a two-character line break,
+                        // so line 3 starts at byte 246.
+                        sr.BaseStream.Position = n * 82;
+                        await sr.ReadAsync(line, 0, 80);
+                        // Clears what the reader buffered so the next read starts at the new
+                        // stream position.
+                        sr.DiscardBufferedData();
+                        string line2 = new string(line).Replace("\r\n", "");
+                        // A blank line is not kept; the number before it is added to the list, so
+                        // the loop also reads that earlier line.
+                        if (line2.Trim() == "")
+                        {
+
+                            // Adding to numbers lengthens the list the loop is walking, so the
+                            // loop keeps going until a non-blank line is found.
+                            numbers.Add(n - 1);
+                            continue;
+                        }
+                        lines.Add(line2);
+                    }
+                    sr.Close();
+                    sr.Dispose();
+                }
+
+                stream.Close();
+                stream.Dispose();
+
+            }
+            return lines;
+        }
+    }
+}
