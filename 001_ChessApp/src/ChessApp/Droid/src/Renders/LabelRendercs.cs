@@ -1,11 +1,12 @@
 using Android.Graphics;
-using Android.Text;
 using ChessApp.Droid.src.Renders;
 using PelviVo.Droid.src.Renders;
 using LanvoRio;
 using System.ComponentModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
+
+[assembly: ExportRenderer(typeof(LanvoRio.Controls.CustomLabel), typeof(ChessApp.Droid.src.Renders.LabelRendercs))]
 
 namespace ChessApp.Droid.src.Renders
 {

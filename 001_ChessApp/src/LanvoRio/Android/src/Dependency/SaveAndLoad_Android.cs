@@ -6,6 +6,8 @@ using System.Collections.Generic;
 using System;
 using System.Reflection;
 
+[assembly: Dependency(typeof(LanvoRio.Android.src.Dependency.SaveAndLoad_Android))]
+
 namespace LanvoRio.Android.src.Dependency
 {
     public class SaveAndLoad_Android : ISaveAndLoad
