@@ -105,6 +105,46 @@ namespace PelviVo.Droid.Tests
                     yield return descendant;
             }
         }
+
+        /// <summary>
+        /// The board as 8 rows from Black's side: a glyph letter in upper case for a white piece,
+        /// in lower case for a black one, '.' for an empty square.
+        /// </summary>
+        public static string Board(Func<int, int, Label> cell)
+        {
+            var rows = new List<string>();
+            for (int r = 0; r < 8; r++)
+            {
+                var row = "";
+                for (int c = 0; c < 8; c++)
+                {
+                    var label = cell(r, c);
+                    var text = string.IsNullOrEmpty(label.Text) ? "." : label.Text;
+                    row += label.TextColor == Color.White ? text.ToUpper() : text;
+                }
+                rows.Add(row);
+            }
+            return string.Join("/", rows);
+        }
+
+        /// <summary>
+        /// The board of a Game page, whose squares each sit in a layout on the board's grid.
+        /// </summary>
+        public static string Board(Page game)
+        {
+            var labels = All<LanvoRio.Controls.CustomLabel>(game).ToList();
+            return Board((r, c) => labels.Single(l => Grid.GetRow((View)l.Parent) == r && Grid.GetColumn((View)l.Parent) == c));
+        }
+
+        public const string StartPosition = "tmvwlvmt/oooooooo/......../......../......../......../OOOOOOOO/TMVWLVMT";
+
+        /// <summary>
+        /// A record of the game file that the head ships, by its number.
+        /// </summary>
+        public static string Record(int number)
+        {
+            return File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "Assets", "Content", "1game.pgn"))[number];
+        }
     }
 
     class EditionActivity : FormsApplicationActivity

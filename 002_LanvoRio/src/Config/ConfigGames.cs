@@ -17,13 +17,14 @@ namespace LanvoRio.Config
         
         #region Variables of levels
        /// <summary>
-       /// All four totals are currently equal, 113340, and are mutable statics, so any caller can
-       /// overwrite them at runtime for the rest of the process.
+       /// The level totals are all 113340 and the normal total is the number of records in the game
+       /// file, 500. All are mutable statics, so any caller can overwrite them at runtime for the
+       /// rest of the process.
        /// </summary>
        public static int totalgameslevel1 =113340;
         public static int totalgameslevel2 =113340;
         public static int totalgameslevel3 = 113340;
-        public static int totalgamesnormal = 113340;
+        public static int totalgamesnormal = 500;
         #endregion
 
        

@@ -255,10 +255,8 @@ namespace LanvoRio.Controls
 						// Board is indexed [row, column] while labelarray is [column, row], hence
 						// the swapped indices when writing labels.
 						Piece pc = localchess.Board[xx, yy];
-						// Each piece is painted in the opposite text colour from its own colour
-						// value, so the glyph colour tracks the engine's colour mapping rather
-						// than the name of the case.
-						if (pc.Color == PieceColor.White)
+						// Each piece is painted in its own colour.
+						if (pc.Color == PieceColor.Black)
 						{
 							switch (pc.Type)
 							{
@@ -356,6 +354,9 @@ namespace LanvoRio.Controls
 			// The turn label shows only when the stepper sits at 6 or 5 half-moves; at any other
 			// value it is hidden even though its text is still updated.
 			label2.IsVisible = (startIndexDyn==newValue || startIndexDyn-1==newValue);
+
+			// Repaints the position after the stepper's number of half-moves.
+			PaintBoard();
 		}
 	}
 }

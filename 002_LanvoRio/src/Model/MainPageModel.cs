@@ -351,9 +351,9 @@ namespace LanvoRio.Model
             {
                 res = 0.5;
             }
-            // The two trailing spaces stop "1.5" or "2.5" matching the whole-number checks; for
-            // example "1.5" matches only the 1.5 check.
-            if (val.Contains("1  "))
+            // The trailing space stops "1.5" or "2.5" matching the whole-number checks; for
+            // example "Deep 1.5 sec" matches only the 1.5 check.
+            if (val.Contains("1 "))
             {
                 res = 1;
             }
@@ -361,7 +361,7 @@ namespace LanvoRio.Model
             {
                 res = 1.5;
             }
-            if (val.Contains("2  "))
+            if (val.Contains("2 "))
             {
                 res = 2;
             }
@@ -369,7 +369,7 @@ namespace LanvoRio.Model
             {
                 res = 2.5;
             }
-            if (val.Contains("3  "))
+            if (val.Contains("3 "))
             {
                 res = 3;
             }

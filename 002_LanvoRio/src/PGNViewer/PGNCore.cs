@@ -300,10 +300,7 @@ namespace LanvoRio.PGNViewer
                         switch (lang)
                         {
                             case "Figurine":
-                                // Device.OnPlatform takes iOS, Android and Windows Phone values in
-                                // that order, so Android shows the queen glyph for a king here.
-                                // The Queen case is swapped to match.
-                                newMove = Device.OnPlatform("♔" + findWord + move.Substring(1), "♕" + findWord + move.Substring(1), "♔" + findWord + move.Substring(1));
+                                newMove = Device.OnPlatform("♔" + findWord + move.Substring(1), "♔" + findWord + move.Substring(1), "♔" + findWord + move.Substring(1));
                                 break;
                             case "Chinese":
                             case "English":
@@ -405,9 +402,7 @@ namespace LanvoRio.PGNViewer
                         switch (lang)
                         {
                             case "Figurine":
-                                // This is the counterpart of the King case: Android shows the king
-                                // glyph for a queen.
-                                newMove = Device.OnPlatform("♕" + findWord + move.Substring(1), "♔" + findWord + move.Substring(1), "♕" + findWord + move.Substring(1));
+                                newMove = Device.OnPlatform("♕" + findWord + move.Substring(1), "♕" + findWord + move.Substring(1), "♕" + findWord + move.Substring(1));
                                 break;
                             case "Chinese":
                             case "English":
