@@ -17,13 +17,13 @@ namespace LanvoRio.Config
         
         #region Variables of levels
        /// <summary>
-       /// The level totals are all 113340 and the normal total is the number of records in the game
-       /// file, 500. All are mutable statics, so any caller can overwrite them at runtime for the
-       /// rest of the process.
+       /// Each level total is the last number of that level's column in Ranges, and the normal total
+       /// is the number of records in the game file, 500. All are mutable statics, so any caller
+       /// can overwrite them at runtime for the rest of the process.
        /// </summary>
-       public static int totalgameslevel1 =113340;
-        public static int totalgameslevel2 =113340;
-        public static int totalgameslevel3 = 113340;
+       public static int totalgameslevel1 =150;
+        public static int totalgameslevel2 =520;
+        public static int totalgameslevel3 = 90671;
         public static int totalgamesnormal = 500;
         #endregion
 

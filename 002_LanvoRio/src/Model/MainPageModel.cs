@@ -411,10 +411,11 @@ namespace LanvoRio.Model
                 // calls made close together.
                 System.Random r = new System.Random(Guid.NewGuid().GetHashCode());
 
-                // Numbers are unique, so if numberofgames exceeds totalgames this never ends.
+                // Numbers are unique, so if numberofgames exceeds totalgames this never ends. They
+                // run from 1 to the total, as the level's column in Ranges does.
                 while (numeros.Count < numberofgames)
                 {
-                    var now = r.Next(0, totalgames);
+                    var now = r.Next(1, totalgames + 1);
                     if (!numeros.Contains(now))
                     {
                         numeros.Add(now);
