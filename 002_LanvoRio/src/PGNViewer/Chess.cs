@@ -346,7 +346,7 @@ namespace LanvoRio.PGNViewer
 
         /// <summary>
         /// Each ray walks outward until CanBeMoved fails. A square with an opponent piece passes
-        /// the check but does not stop the ray, so squares beyond it are also marked.
+        /// the check and ends the ray, so no square beyond it is marked.
         /// </summary>
         public List<BoardPosition> GetRookPositions(BoardPosition source)
         {
@@ -360,7 +360,10 @@ namespace LanvoRio.PGNViewer
             for (i = 1; !bLoop; i++)
             {
                 if (CanBeMoved(row, col - i, op))
+                {
                     mboard[row, col - i] = true;
+                    bLoop = !IsCellEmpty(row, col - i);
+                }
                 else
                     bLoop = true;
             }
@@ -370,7 +373,10 @@ namespace LanvoRio.PGNViewer
             for (i = 1; !bLoop; i++)
             {
                 if (CanBeMoved(row, col + i, op))
+                {
                     mboard[row, col + i] = true;
+                    bLoop = !IsCellEmpty(row, col + i);
+                }
                 else
                     bLoop = true;
             }
@@ -379,7 +385,10 @@ namespace LanvoRio.PGNViewer
             for (i = 1; !bLoop; i++)
             {
                 if (CanBeMoved(row - i, col, op))
+                {
                     mboard[row - i, col] = true;
+                    bLoop = !IsCellEmpty(row - i, col);
+                }
                 else
                     bLoop = true;
             }
@@ -389,7 +398,10 @@ namespace LanvoRio.PGNViewer
             for (i = 1; !bLoop; i++)
             {
                 if (CanBeMoved(row + i, col, op))
+                {
                     mboard[row + i, col] = true;
+                    bLoop = !IsCellEmpty(row + i, col);
+                }
                 else
                     bLoop = true;
             }
@@ -400,8 +412,7 @@ namespace LanvoRio.PGNViewer
 
 
         /// <summary>
-        /// Same ray walk as the rook, along the four diagonals, with the same behaviour past an
-        /// opponent piece.
+        /// Same ray walk as the rook, along the four diagonals, also ending at an opponent piece.
         /// </summary>
         public List<BoardPosition> GetBishopPositions(BoardPosition source)
         {
@@ -416,7 +427,10 @@ namespace LanvoRio.PGNViewer
             for (i = 1; !bLoop; i++)
             {
                 if (CanBeMoved(row - i, col - i, op))
+                {
                     bboard[row - i, col - i] = true;
+                    bLoop = !IsCellEmpty(row - i, col - i);
+                }
                 else
                     bLoop = true;
             }
@@ -426,7 +440,10 @@ namespace LanvoRio.PGNViewer
             for (i = 1; !bLoop; i++)
             {
                 if (CanBeMoved(row - i, col + i, op))
+                {
                     bboard[row - i, col + i] = true;
+                    bLoop = !IsCellEmpty(row - i, col + i);
+                }
                 else
                     bLoop = true;
             }
@@ -435,7 +452,10 @@ namespace LanvoRio.PGNViewer
             for (i = 1; !bLoop; i++)
             {
                 if (CanBeMoved(row + i, col - i, op))
+                {
                     bboard[row + i, col - i] = true;
+                    bLoop = !IsCellEmpty(row + i, col - i);
+                }
                 else
                     bLoop = true;
             }
@@ -445,7 +465,10 @@ namespace LanvoRio.PGNViewer
             for (i = 1; !bLoop; i++)
             {
                 if (CanBeMoved(row + i, col + i, op))
+                {
                     bboard[row + i, col + i] = true;
+                    bLoop = !IsCellEmpty(row + i, col + i);
+                }
                 else
                     bLoop = true;
             }

@@ -37,10 +37,8 @@ namespace LanvoRio.PGNViewer
                     }
                     if (IsEndOfMoveLine(lines[i]))
                     {
-                        // The pattern "{[^>]*}" is greedy, so it removes everything from the first
-                        // '{' to the last '}' in the game, including any moves between two
-                        // comments.
-                        containerList.Add(System.Text.RegularExpressions.Regex.Replace(sb.ToString(), "{[^>]*}", System.String.Empty));
+                        // Each comment is removed alone, so the moves between two comments stay.
+                        containerList.Add(System.Text.RegularExpressions.Regex.Replace(sb.ToString(), "{[^}]*}", System.String.Empty));
                         sb = new StringBuilder();
                     }
                 }

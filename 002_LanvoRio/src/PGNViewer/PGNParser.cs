@@ -32,9 +32,9 @@ namespace LanvoRio.PGNViewer
 
         public static Dictionary<string, string> ParseTags(String part)
         {
-            // Lines are split on "\r\n" only, so a file with bare "\n" endings stays one line and
-            // yields at most one tag.
-            string[] lines = Regex.Split(part, "\r\n");
+            // Lines are split on "\r\n" or "\n", as FixlineOrder joins them with the platform's
+            // line break.
+            string[] lines = Regex.Split(part, "\r?\n");
             Dictionary<string, string> tagValue = new Dictionary<string, string>();
             foreach (string s in lines)
             {
