@@ -24,7 +24,9 @@ namespace PelviVo.Droid.Tests
 
             button.SendClicked();
 
-            Assert.Matches(@"^#\d+   1\.  ", club.FindByName<Label>("lblmoves").Text);
+            var moves = club.FindByName<Label>("lblmoves");
+            Phone.Until(() => moves.Text.StartsWith("#") ? "" : null, "dealt game");
+            Assert.Matches(@"^#\d+   1\.  ", moves.Text);
             Phone.Until(() => stepper.Value == 6 ? "" : null, "sixth half-move");
             Assert.NotEqual(Phone.StartPosition, board());
             Assert.StartsWith("AI Thinking..  ", button.Text);
@@ -33,7 +35,7 @@ namespace PelviVo.Droid.Tests
 
             activity.PerformResume();
 
-            Assert.Equal("IxreVex Club", club.FindByName<Label>("lblmoves").Text);
+            Assert.Equal("IxreVex Club", moves.Text);
             Assert.Equal(Phone.StartPosition, board());
         }
 

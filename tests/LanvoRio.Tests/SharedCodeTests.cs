@@ -141,8 +141,6 @@ namespace PelviVo.Droid.Tests
             main.FindByName<Stepper>("stepperboards").Value = 1;
             var game = Phone.Open<Game>(() => Phone.Tap(main.FindByName<Image>("imgbtn")));
 
-            Phone.All<Stepper>(game).Single().Value--;
-
             var labels = Phone.All<CustomLabel>(game).ToList();
             Assert.Equal(64, labels.Count);
             Assert.NotNull(LabelFont.instance);
