@@ -53,7 +53,7 @@ namespace Xamarin.Forms
         /// <summary>
         /// A phone's screen in portrait, 360 x 640 units at three pixels a unit.
         /// </summary>
-        internal class PhoneInfo : DeviceInfo
+        class PhoneInfo : DeviceInfo
         {
             public override Size PixelScreenSize => new Size(1080, 1920);
 

@@ -97,12 +97,9 @@ namespace Xamarin.Forms.Platform.Android
 
         public global::Android.Widget.TextView Control { get; }
 
-        public Label Element { get; private set; }
-
         public void SetElement(VisualElement element)
         {
-            Element = (Label)element;
-            Element.PropertyChanged += OnElementPropertyChanged;
+            element.PropertyChanged += OnElementPropertyChanged;
         }
 
         protected virtual void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
