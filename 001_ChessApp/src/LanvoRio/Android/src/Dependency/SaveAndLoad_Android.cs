@@ -46,8 +46,12 @@ namespace LanvoRio.Android.src.Dependency
         public async Task<List<string>> LoadRandomLinesAsync(string filename, List<int> numbers)
         {
             List<string> lines = new List<string>();
+            // The loop adds to its own copy, so the caller's list stays as it was.
+            numbers = new List<int>(numbers);
 
-            using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("PelviVo.Droid.Assets.Content.1game.pgn"))
+            // The asset is read from its embedded copy, whose stream can seek; "Content/1game.pgn"
+            // is the resource "PelviVo.Droid.Assets.Content.1game.pgn".
+            using (Stream stream = Assembly.GetExecutingAssembly().GetManifestResourceStream("PelviVo.Droid.Assets." + filename.Replace('/', '.')))
             {
 
                 using (StreamReader sr = new StreamReader(stream))
@@ -64,14 +68,15 @@ namespace LanvoRio.Android.src.Dependency
                         // stream position.
                         sr.DiscardBufferedData();
                         string line2 = new string(line).Replace("\r\n", "");
-                        // A blank line is not kept; the number before it is added to the list, so
-                        // the loop also reads that earlier line.
+                        // A blank line is not kept; the number before it, if any, is added to the
+                        // list, so the loop also reads that earlier line.
                         if (line2.Trim() == "")
                         {
 
                             // Adding to numbers lengthens the list the loop is walking, so the
-                            // loop keeps going until a non-blank line is found.
-                            numbers.Add(n - 1);
+                            // loop keeps going until a non-blank line or the file's start is found.
+                            if (n > 0)
+                                numbers.Add(n - 1);
                             continue;
                         }
                         lines.Add(line2);
