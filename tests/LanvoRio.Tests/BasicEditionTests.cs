@@ -108,6 +108,7 @@ namespace PelviVo.Droid.Tests
 
             Assert.Equal("♔f1", PGNCore.PieceToString("Kf1", "Figurine", false));
             Assert.Equal("♕d1", PGNCore.PieceToString("Qd1", "Figurine", false));
+            Assert.Equal("12.   exd5     cxd5", PGNCore.ConvertMoveToFigurine("12. exd5 cxd5"));
         }
     }
 }

@@ -13,7 +13,7 @@ namespace PelviVo.Droid.Tests
     public class EditionTests
     {
         [Fact]
-        public void Club_PlayDealsAGame_StepsItsBoard_AndResumeSetsTheBoardBack()
+        public void Club_PlayDealsAGame_StepsItsBoard_ResumeSetsTheBoardBack_AndTurningLaysItOutAgain()
         {
             var activity = new EditionActivity("Club");
             var club = Assert.IsType<ClubGame>(Phone.Start(activity));
@@ -37,6 +37,9 @@ namespace PelviVo.Droid.Tests
 
             Assert.Equal("IxreVex Club", moves.Text);
             Assert.Equal(Phone.StartPosition, board());
+
+            club.Layout(new Rectangle(0, 0, 640, 360));
+            Assert.Equal(new Rectangle(0, 0, 640, 360), club.Content.Bounds);
         }
 
         [Fact]

@@ -7,6 +7,7 @@ using ChessApp.Droid.src.Renders;
 using LanvoRio.Controls;
 using LanvoRio.Dependency;
 using LanvoRio.Engine;
+using LanvoRio.Extensions;
 using LanvoRio.Pages;
 using LanvoRio.PGNViewer;
 using PelviVo.Droid.src.Renders;
@@ -32,6 +33,15 @@ namespace PelviVo.Droid.Tests
                 chess.MakeMove(Converter.ConvertNotationToMove(move, ref chess, color));
                 color = (PieceColor)(((int)color + 1) % 2);
             }
+            return chess;
+        }
+
+        static Chess EmptyBoard()
+        {
+            var chess = new Chess();
+            for (int row = 0; row < 8; row++)
+                for (int col = 0; col < 8; col++)
+                    chess[row, col] = new Piece(PieceType.EMPTY);
             return chess;
         }
 
@@ -80,10 +90,7 @@ namespace PelviVo.Droid.Tests
         [Fact]
         public void Rays_StopAtTheFirstPieceTheyMeet()
         {
-            var chess = new Chess();
-            for (int row = 0; row < 8; row++)
-                for (int col = 0; col < 8; col++)
-                    chess[row, col] = new Piece(PieceType.EMPTY);
+            var chess = EmptyBoard();
             chess[new BoardPosition(1, 'a')] = new Piece(PieceType.Rook, PieceColor.White);
             chess[new BoardPosition(1, 'h')] = new Piece(PieceType.Rook, PieceColor.White);
             chess[new BoardPosition(1, 'd')] = new Piece(PieceType.Knight, PieceColor.Black);
@@ -93,6 +100,40 @@ namespace PelviVo.Droid.Tests
 
             Assert.Equal("h1", Converter.ConvertNotationToMove("Re1", ref chess, PieceColor.White).Source.ToString());
             Assert.Equal("a3", Converter.ConvertNotationToMove("Bc5", ref chess, PieceColor.White).Source.ToString());
+        }
+
+        [Fact]
+        public void BlockedChecks_LookOnlyAtTheSquaresBetweenTheTwoEnds()
+        {
+            var chess = EmptyBoard();
+            chess[2, 0] = chess[0, 2] = new Piece(PieceType.Rook, PieceColor.White);
+            chess[5, 0] = chess[0, 5] = new Piece(PieceType.Knight, PieceColor.Black);
+            chess[2, 2] = chess[5, 5] = new Piece(PieceType.Bishop, PieceColor.White);
+
+            Assert.False(chess.IsColumnBlocked(new BoardPosition(2, 0), 5));
+            Assert.False(chess.IsColumnBlocked(new BoardPosition(5, 0), 2));
+            Assert.False(chess.IsRowBlocked(new BoardPosition(0, 2), 5));
+            Assert.False(chess.IsRowBlocked(new BoardPosition(0, 5), 2));
+            Assert.False(chess.IsDiagonallyBlocked(new BoardPosition(2, 2), 5, 5));
+            Assert.False(chess.IsDiagonallyBlocked(new BoardPosition(5, 5), 2, 2));
+
+            chess[4, 0] = chess[0, 4] = chess[4, 4] = new Piece(PieceType.Pawn, PieceColor.Black);
+            Assert.True(chess.IsColumnBlocked(new BoardPosition(2, 0), 5));
+            Assert.True(chess.IsRowBlocked(new BoardPosition(0, 2), 5));
+            Assert.True(chess.IsDiagonallyBlocked(new BoardPosition(5, 5), 2, 2));
+        }
+
+        [Fact]
+        public void Picker_SelectsByTextAndByIndex_InASourceThatIsNoList()
+        {
+            var texts = new[] { "Deep 1 sec", "Deep 2 sec" };
+            var picker = new BindablePicker { ItemsSource = texts.Select(t => t) };
+
+            picker.SelectedItem = "Deep 2 sec";
+            Assert.Equal(1, picker.SelectedIndex);
+            picker.SelectedIndex = 0;
+            Assert.Equal("Deep 1 sec", picker.SelectedItem);
+            Assert.Equal(1, texts.Select(t => t).IndexOf(texts[1]));
         }
 
         [Fact]

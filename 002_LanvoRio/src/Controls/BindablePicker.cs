@@ -34,9 +34,8 @@ namespace LanvoRio.Controls
 	        }
 	        else
 	        {
-	            // Requires ItemsSource to be a List<string>; any other source type fails this
-	            // cast.
-	            SelectedItem = ((List<string>) ItemsSource).ToArray()[SelectedIndex];
+	            // The item at that position in ItemsSource, whatever the type of the source.
+	            SelectedItem = ItemsSource.Cast<object>().ToArray()[SelectedIndex];
 	        }
 	    }
 
@@ -52,12 +51,17 @@ namespace LanvoRio.Controls
 			set { SetValue(SelectedItemProperty, value); }
 		}
 
+		// The handler on the current source, so that it can be taken off when the source changes.
+		NotifyCollectionChangedEventHandler collectionChanged;
+
 		static void OnItemsSourcePropertyChanged(BindableObject bindable, IEnumerable value, IEnumerable newValue)
 		{
 			var picker = (BindablePicker)bindable;
+			if (value is INotifyCollectionChanged)
+				((INotifyCollectionChanged)value).CollectionChanged -= picker.collectionChanged;
 			if (newValue is INotifyCollectionChanged)
 			{		
-				((INotifyCollectionChanged)newValue).CollectionChanged += (sender, args) =>
+				((INotifyCollectionChanged)newValue).CollectionChanged += picker.collectionChanged = (sender, args) =>
 				{
 					// Items are kept as text, and null entries become empty strings. Removal
 					// matches by text, so with duplicate texts the first match goes.

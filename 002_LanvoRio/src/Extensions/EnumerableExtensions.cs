@@ -11,9 +11,9 @@ namespace LanvoRio.Extensions
         public static int IndexOf(this IEnumerable self, object obj)
         {
             int index = -1;
+            // A new enumerator starts before the first element, so no Reset is needed; iterators
+            // and LINQ queries don't support one.
             var enumerator = self.GetEnumerator();
-            // Reset is called first so the scan always starts from the beginning.
-            enumerator.Reset();
             var contador = 0;
             while (enumerator.MoveNext())
             {
@@ -36,7 +36,6 @@ namespace LanvoRio.Extensions
         {
             int index = -1;
             var enumerator = self.GetEnumerator();
-            enumerator.Reset();
             var contador = 0;
             while (enumerator.MoveNext())
             {

@@ -523,8 +523,8 @@ namespace LanvoRio.PGNViewer
         }
 
         /// <summary>
-        /// Scans from the lower row up to but not including the higher row, so the lower end square
-        /// is checked and the higher one is not.
+        /// Scans the rows strictly between the two, so neither end square, the mover's or the
+        /// target's, is checked.
         /// </summary>
         public bool IsColumnBlocked(BoardPosition pos, int row)
         {
@@ -532,7 +532,7 @@ namespace LanvoRio.PGNViewer
             int min = Math.Min(row, pos.ArrayPosition.first);
             int max = Math.Max(row, pos.ArrayPosition.first);
             int col = pos.ArrayPosition.second;
-            for (int i = min; i < max; ++i)
+            for (int i = min + 1; i < max; ++i)
             {
                 if (!IsCellEmpty(i, col))
                     return true;
@@ -541,14 +541,14 @@ namespace LanvoRio.PGNViewer
         }
 
         /// <summary>
-        /// Same half-open scan as IsColumnBlocked, along a row.
+        /// Same scan between the two ends as IsColumnBlocked, along a row.
         /// </summary>
         public bool IsRowBlocked(BoardPosition pos, int col)
         {
             int min = Math.Min(col, pos.ArrayPosition.second);
             int max = Math.Max(col, pos.ArrayPosition.second);
             int row = pos.ArrayPosition.first;
-            for (int i = min; i < max; ++i)
+            for (int i = min + 1; i < max; ++i)
             {
                 if (!IsCellEmpty(row, i))
                     return true;
@@ -589,13 +589,11 @@ namespace LanvoRio.PGNViewer
                 colIncr = -1;
             }
 
-            for (int i = min_row; i < max_row; i+=rowIncr) 
+            // Walks the diagonal from the source toward dest, over the squares between the two.
+            for (int i = 1; i < max_row - min_row; i++) 
             {
-                for (int j = min_col; j < max_col; j+=colIncr)
-                {
-                    if (!IsCellEmpty(i, j))
-                        return true;
-                }
+                if (!IsCellEmpty(source.ArrayPosition.first + i * rowIncr, source.ArrayPosition.second + i * colIncr))
+                    return true;
             }
 
             return false;

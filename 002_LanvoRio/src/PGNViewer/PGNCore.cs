@@ -106,9 +106,9 @@ namespace LanvoRio.PGNViewer
                 string_list.Add("O-O-O");
 
 
-                // A two-character pawn move gets a leading space, so the later Substring(1) drops
-                // that space and not the file letter.
-                if (words[0].Length == 2)
+                // A pawn move, which starts with its file letter, gets a leading space, so the later
+                // Substring(1) drops that space and not the file letter.
+                if (char.IsLower(ch))
                     words[0] = " " + words[0];
                 move = moveparser.Trim().Substring(0, moveparser.IndexOf(".") + 1);//the first part
 
@@ -149,7 +149,7 @@ namespace LanvoRio.PGNViewer
                     move = move + "  " + words[0];
                    
                 }
-                if (words[1].Length == 2)
+                if (char.IsLower(ch1))
                     words[1] = " " + words[1];
 
                 move = move + "  ";
@@ -559,14 +559,14 @@ namespace LanvoRio.PGNViewer
 
         /// <summary>
         /// This strips dots and any "pe" pair, so a reversed "e.p." suffix ("p.e") becomes "pe" and
-        /// is removed. The search for "pe" ignores case, but the replace does not.
+        /// is removed. Both the search for "pe" and the replace ignore case.
         /// </summary>
         public static bool CheckEnPassant(ref string moveStr)
         {
             moveStr = moveStr.Replace(".", String.Empty);
             bool containsEP = moveStr.ToLower().Trim().Contains("pe");
             if (containsEP)
-                moveStr = moveStr.Trim().Replace("pe", "");
+                moveStr = System.Text.RegularExpressions.Regex.Replace(moveStr.Trim(), "pe", "", System.Text.RegularExpressions.RegexOptions.IgnoreCase);
             return containsEP;
         }
     }

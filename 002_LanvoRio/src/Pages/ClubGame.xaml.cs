@@ -60,12 +60,12 @@ namespace LanvoRio.Pages
         private bool firstsize = true;
         protected override void OnSizeAllocated(double width, double height)
         {
-            // The grid is sized only on the first allocation, so later rotations keep the first
-            // board size.
+            // The page is laid out on every allocation, but the grid is sized only on the first,
+            // so later rotations keep the first board size.
+            base.OnSizeAllocated(width, height);
             if (firstsize)
             {
                 firstsize = false;
-                base.OnSizeAllocated(width, height);
                 double smalltoUse = 0;
 
                 // In landscape the height limits the board and 250 is taken off for the controls
