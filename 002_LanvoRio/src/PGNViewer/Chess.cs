@@ -565,9 +565,6 @@ namespace LanvoRio.PGNViewer
 
             int min_row = Math.Min(source.ArrayPosition.first, dest.ArrayPosition.first);
             int max_row = Math.Max(source.ArrayPosition.first, dest.ArrayPosition.first);
-            
-            int min_col = Math.Min(source.ArrayPosition.second, dest.ArrayPosition.second);
-            int max_col = Math.Max(source.ArrayPosition.second, dest.ArrayPosition.second);
 
             if (d == Direction.NONE)
                 return false;
