@@ -186,7 +186,7 @@ namespace PelviVo.Droid.Tests
             Assert.Equal(64, labels.Count);
             Assert.NotNull(LabelFont.instance);
             Assert.All(labels, label => Assert.Same(LabelFont.instance,
-                Assert.IsType<LabelRendercs>(Platform.GetRenderer(label)).Control.Typeface));
+                Assert.IsType<CustomLabelRenderer>(Platform.GetRenderer(label)).Control.Typeface));
         }
     }
 }

@@ -6,11 +6,11 @@ using System.ComponentModel;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
-[assembly: ExportRenderer(typeof(LanvoRio.Controls.CustomLabel), typeof(ChessApp.Droid.src.Renders.LabelRendercs))]
+[assembly: ExportRenderer(typeof(LanvoRio.Controls.CustomLabel), typeof(ChessApp.Droid.src.Renders.CustomLabelRenderer))]
 
 namespace ChessApp.Droid.src.Renders
 {
-    public class LabelRendercs:LabelRenderer
+    public class CustomLabelRenderer:LabelRenderer
     {
         protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
         {
