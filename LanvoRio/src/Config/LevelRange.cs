@@ -11,6 +11,6 @@ namespace LanvoRio.Config
         public int Level2Initnumber { get; set; }
         public int Level2Endnumber { get; set; }
         public int Level3Initnumber { get; set; }
-        public int Level4Endnumber { get; set; }
+        public int Level3Endnumber { get; set; }
     }
 }

@@ -448,7 +448,7 @@ namespace LanvoRio.Model
 
                     if (levelgame == 2)
                     {
-                        range = ConfigGames.Ranges.Where(u => u.Level3Initnumber <= ahora && u.Level4Endnumber >= ahora).FirstOrDefault();
+                        range = ConfigGames.Ranges.Where(u => u.Level3Initnumber <= ahora && u.Level3Endnumber >= ahora).FirstOrDefault();
                     }
 
                     // No range matches for levels outside 0 to 2, or for a number outside every
