@@ -49,8 +49,8 @@ namespace LanvoRio.Model
 
             // The stored board count defaults to 1; assigning it writes the same value back to
             // settings.
-            int bo = CrossSettings.Current.GetValueOrDefault("Boards", 1);
-            SelectedBoards = bo;
+            int boards = CrossSettings.Current.GetValueOrDefault("Boards", 1);
+            SelectedBoards = boards;
 
             Labelstartgame = AppResources.StartGame;
 
@@ -64,7 +64,7 @@ namespace LanvoRio.Model
 
             // "Piece" is an index into langitems, so the order of the Add calls below must stay
             // fixed or saved choices point at other languages.
-            int englishv = CrossSettings.Current.GetValueOrDefault("Piece", 0);
+            int pieceIndex = CrossSettings.Current.GetValueOrDefault("Piece", 0);
 
             langitems.Add(AppResources.Figurine);
 
@@ -86,7 +86,7 @@ namespace LanvoRio.Model
 
             Pieces = langitems;
             // An out-of-range saved index throws here.
-            SelectecPieces = langitems[englishv];
+            SelectecPieces = langitems[pieceIndex];
 
             // Levels default to index 1, the second level, but GetRandomGames reads the same key
             // with default 0.
@@ -99,7 +99,7 @@ namespace LanvoRio.Model
 
 
             // "Deep2" holds the list index, not the depth; "Deep" holds the number.
-            int kmax = CrossSettings.Current.GetValueOrDefault("Deep2", 0);
+            int deepIndex = CrossSettings.Current.GetValueOrDefault("Deep2", 0);
             deepitems.Add(AppResources.Deep3);
             deepitems.Add(AppResources.Deep25);
             deepitems.Add(AppResources.Deep2);
@@ -117,7 +117,7 @@ namespace LanvoRio.Model
             // Deeps must be assigned before SelectedDeep, whose setter looks the value up in
             // deeps.
             Deeps = deepitems;
-            SelectedDeep = deepitems[kmax];
+            SelectedDeep = deepitems[deepIndex];
 
             IsBusy = false;
         }
@@ -131,7 +131,7 @@ namespace LanvoRio.Model
             get
             {
                 
-                    return (int)selectedBoards;
+                    return selectedBoards;
 
             }
             set
@@ -429,7 +429,7 @@ namespace LanvoRio.Model
 
                 // Copy of the drawn numbers, overwritten below with the file line each one maps
                 // to.
-                var schoolsparse = numeros.ToList();
+                var lineNumbers = numeros.ToList();
 
                 for (int i = 0; i < numeros.Count; i++)
                 {
@@ -453,30 +453,28 @@ namespace LanvoRio.Model
 
                     // No range matches for levels outside 0 to 2, or for a number outside every
                     // range, and this throws.
-                    schoolsparse[i] = range.Line;
+                    lineNumbers[i] = range.Line;
                 }
 
                 double maxmoves = CrossSettings.Current.GetValueOrDefault("Deep", 2.5);
 
                 PGNParser parser = new PGNParser(Device.OnPlatform("1game.pgn", "Content/1game.pgn", "1game.pgn"));
 
-                List<string> positions = await parser.ParseLines(schoolsparse);
+                List<string> positions = await parser.ParseLines(lineNumbers);
 
                 int i2 = 1;
 
-                var two = 1;
-
-                two = CrossSettings.Current.GetValueOrDefault("Piece", 0);
+                var piece = CrossSettings.Current.GetValueOrDefault("Piece", 0);
                 // The enum is offset by one from the saved picker index; index 0 maps to enum
                 // value 1.
-                var ik = ((ConfigGames.Pieces)((1 + two))).ToString();
+                var lang = ((ConfigGames.Pieces)(1 + piece)).ToString();
 
                 try
                 {
                     foreach (string part in positions)
                     {
 
-                        var hhh = new PGNGame(new Dictionary<string, string>()
+                        var game = new PGNGame(new Dictionary<string, string>()
                                     {
                                         { "Event", "a" },
                                         { "White", "a" },
@@ -487,21 +485,21 @@ namespace LanvoRio.Model
                                         { "BlackElo","a"}
                                     });
 
-                        hhh.UseLevel = levelgame;
+                        game.UseLevel = levelgame;
 
                         // i2 starts at 1 so ListNumber is one-based while the lists are read at i2
                         // - 1.
-                        hhh.PositionNumber = schoolsparse[i2 - 1];
+                        game.PositionNumber = lineNumbers[i2 - 1];
 
-                        hhh.GameNumber = numeros[i2 - 1];
+                        game.GameNumber = numeros[i2 - 1];
 
-                        hhh.ListNumber = i2;
-                        hhh.MaxGameMove = maxmoves;
-                        hhh.Lang = ik;
+                        game.ListNumber = i2;
+                        game.MaxGameMove = maxmoves;
+                        game.Lang = lang;
 
-                        hhh.MoveList = PGNParser.ParseMoves(part);
+                        game.MoveList = PGNParser.ParseMoves(part);
 
-                        res.Add(hhh);
+                        res.Add(game);
 
                         i2++;
 
@@ -553,21 +551,18 @@ namespace LanvoRio.Model
 
                 int i2 = 1;
 
-                var two = 1;
-
-                two = CrossSettings.Current.GetValueOrDefault("Piece", 0);
-                var ik2 = ((ConfigGames.Pieces)((1 + two)));
-                var ik = ik2.ToString();
+                var piece = CrossSettings.Current.GetValueOrDefault("Piece", 0);
+                var lang = ((ConfigGames.Pieces)(1 + piece)).ToString();
 
                 var listfilter = new List<string>();
 
                 // Empty lines are dropped, so with blanks the later games no longer line up with
                 // numeros by position.
-                foreach (var vaya in positions)
+                foreach (var position in positions)
                 {
-                    if (vaya != "")
+                    if (position != "")
                     {
-                        listfilter.Add(vaya);
+                        listfilter.Add(position);
                     }
 
                 }
@@ -599,7 +594,7 @@ namespace LanvoRio.Model
 
                                 game.ListNumber = i2;
                                 game.MaxGameMove = maxmoves;
-                                game.Lang = ik;
+                                game.Lang = lang;
                                 game.MoveList = PGNParser.ParseMovesNormal(fields[7]);
 
                                 res.Add(game);
@@ -608,7 +603,7 @@ namespace LanvoRio.Model
                             }
                             else
                             {
-                                var hhh = new PGNGame(new Dictionary<string, string>()
+                                var game = new PGNGame(new Dictionary<string, string>()
                                     {
                                         { "Event", "" },
                                         { "White", "" },
@@ -619,14 +614,14 @@ namespace LanvoRio.Model
                                         { "BlackElo","" }
                                     });
 
-                                hhh.GameNumber = numeros[i2 - 1];
+                                game.GameNumber = numeros[i2 - 1];
 
-                                hhh.ListNumber = i2;
-                                hhh.MaxGameMove = maxmoves;
-                                hhh.Lang = ik;
-                                hhh.MoveList = PGNParser.ParseMovesNormal(part);
+                                game.ListNumber = i2;
+                                game.MaxGameMove = maxmoves;
+                                game.Lang = lang;
+                                game.MoveList = PGNParser.ParseMovesNormal(part);
 
-                                res.Add(hhh);
+                                res.Add(game);
 
                                 i2++;
                             }
