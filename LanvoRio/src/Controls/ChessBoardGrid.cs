@@ -10,8 +10,8 @@ namespace LanvoRio.Controls
 	{
 		Grid gr;
 		CustomLabel[,] labelarray = new CustomLabel[8, 8];
-		Stepper stepper2;
-		Label label2;
+		Stepper stepper;
+		Label turnLabel;
 		public PGNGame TheGame { get; set; }
 
 		//Chess board setting
@@ -93,7 +93,7 @@ namespace LanvoRio.Controls
 			// becomes 5 half-moves.
 			double depth=Plugin.Settings.CrossSettings.Current.GetValueOrDefault<double>("Deep",2.5);//2.5 -> #of full moves=3
 			depth = depth * 2;//number of half-moves to print in the game scroll (for graphical purpose only)
-			stepper2 = new Stepper
+			stepper = new Stepper
 			{
 				Minimum = 0,
 				Maximum = depth,
@@ -102,8 +102,8 @@ namespace LanvoRio.Controls
 				HorizontalOptions = LayoutOptions.Center,
 				VerticalOptions = LayoutOptions.CenterAndExpand
 			};
-			stepper2.ValueChanged += OnStepperValueChanged2;
-			label2 = new Label
+			stepper.ValueChanged += OnStepperValueChanged;
+			turnLabel = new Label
 			{
 				Text = " " + Resx.AppResources.WhitePlayTxt,//you cannot use @"\r\n"
 				FontAttributes = FontAttributes.Bold,
@@ -115,7 +115,7 @@ namespace LanvoRio.Controls
 			// value: an odd half-move count such as 5 means Black is to move.
 			if ((Plugin.Settings.CrossSettings.Current.GetValueOrDefault<double>("Deep", 2.5) * 2)%2 != 0)
 			{
-				label2.Text = " " + Resx.AppResources.BlackPlayTxt;
+				turnLabel.Text = " " + Resx.AppResources.BlackPlayTxt;
 			}
 
 			var stack = new StackLayout
@@ -123,7 +123,7 @@ namespace LanvoRio.Controls
 				Children = { 
 					new StackLayout {Orientation=StackOrientation.Horizontal, 
 						BackgroundColor = Device.OnPlatform<Color>(iOS: Color.White , Android: Color.Black , WinPhone: Color.Black)
-						,Children={stepper2,label2}},
+						,Children={stepper,turnLabel}},
 					gr
 				},
 				HorizontalOptions = LayoutOptions.CenterAndExpand,
@@ -229,7 +229,7 @@ namespace LanvoRio.Controls
 		{
 			try
 			{
-				int i = (int)stepper2.Value;//move index-number 
+				int i = (int)stepper.Value;//move index-number 
 				Chess localchess = new Chess();
 				PieceColor currentColor = PieceColor.White;
 				// Resets the game cursor so every repaint replays from the first move; without it
@@ -338,22 +338,21 @@ namespace LanvoRio.Controls
 			return true;
 		}
 
-		void OnStepperValueChanged2(object sender, ValueChangedEventArgs e)
+		void OnStepperValueChanged(object sender, ValueChangedEventArgs e)
 		{
 			int newValue = (int)e.NewValue;
-			double startIndexDyn = 0;
-			startIndexDyn = 6;
+			double startIndexDyn = 6;
 
 			// After an odd number of half-moves it is Black's turn, after an even number White's,
 			// matching the colour alternation in PaintBoard.
 			if (newValue % 2 != 0)
-				label2.Text = Resx.AppResources.BlackPlayTxt;
+				turnLabel.Text = Resx.AppResources.BlackPlayTxt;
 			else
-				label2.Text = Resx.AppResources.WhitePlayTxt;
+				turnLabel.Text = Resx.AppResources.WhitePlayTxt;
 
 			// The turn label shows only when the stepper sits at 6 or 5 half-moves; at any other
 			// value it is hidden even though its text is still updated.
-			label2.IsVisible = (startIndexDyn==newValue || startIndexDyn-1==newValue);
+			turnLabel.IsVisible = (startIndexDyn==newValue || startIndexDyn-1==newValue);
 
 			// Repaints the position after the stepper's number of half-moves.
 			PaintBoard();

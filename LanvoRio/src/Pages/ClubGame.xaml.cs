@@ -144,8 +144,7 @@ namespace LanvoRio.Pages
         private async void OnStepperValueChanged(object sender, ValueChangedEventArgs e)
         {
             var valuenew = (int)e.NewValue;
-            double lastval = 0;
-            lastval = 6;
+            double lastval = 6;
             // An odd step means White has just moved and Black is to play, because PaintBoard
             // starts every replay with White.
             if (valuenew % 2 != 0)
@@ -174,14 +173,14 @@ namespace LanvoRio.Pages
             {
                 var stepperVal = (int)stepper.Value;
                 PGNGame game = (PGNGame)this.BindingContext;
-                Chess chesss = new Chess(); PieceColor sides = PieceColor.White;
+                Chess chess = new Chess(); PieceColor sides = PieceColor.White;
                 // The move index is reset so each repaint replays the game from move one; without
                 // this, GetNextMove would go on from the previous repaint.
                 game.MoveIndex = 0;
                 for (int i = 0; i < stepperVal; i++)
                 {
-                    var currentmove = Converter.ConvertNotationToMove(game.GetNextMove(), ref chesss, sides);
-                    chesss.MakeMove(currentmove);
+                    var currentmove = Converter.ConvertNotationToMove(game.GetNextMove(), ref chess, sides);
+                    chess.MakeMove(currentmove);
                     // Flips between the two sides by taking the enum value mod 2, which assumes
                     // White and Black are the values 0 and 1.
                     sides = (PieceColor)(((int)sides + 1) % 2);
@@ -196,7 +195,7 @@ namespace LanvoRio.Pages
                         string imgsource = "";
                         // Board is indexed [x, y], and the cell names join both digits, so square
                         // (3,4) is found as "Cell34".
-                        Piece pc = chesss.Board[x, y];
+                        Piece pc = chess.Board[x, y];
                         if (pc.Color == PieceColor.Black)
                         {
                             switch (pc.Type)
