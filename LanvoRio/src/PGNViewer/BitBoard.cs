@@ -38,7 +38,7 @@ namespace LanvoRio.PGNViewer
         {
             get
             {
-                return ((BitArray)board[row])[col];
+                return board[row][col];
             }
             set
             {
@@ -50,7 +50,7 @@ namespace LanvoRio.PGNViewer
         
         public void SetRow(int rowIndex, bool value)
         {
-            ((BitArray)board[rowIndex]).SetAll(value);
+            board[rowIndex].SetAll(value);
         }
 
         public void SetCol(int colIndex, bool value)

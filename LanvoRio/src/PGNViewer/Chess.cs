@@ -114,8 +114,7 @@ namespace LanvoRio.PGNViewer
                     // Queen reach is the union of rook and bishop reach; the two lists never
                     // overlap, because a rook and a bishop line from one square share no square.
                     positions = GetRookPositions(source);
-                    List<BoardPosition> tmp = GetBishopPositions(source);
-                    positions.AddRange(tmp.ToArray());
+                    positions.AddRange(GetBishopPositions(source));
                     break;
                 case PieceType.Pawn:
                     {

@@ -205,15 +205,15 @@ namespace LanvoRio.PGNViewer
 
                 // The limit comes from MaxGameMove, not the list length, so rows past the end of
                 // moveList are skipped but still advance index.
-                int fst = (int)(MaxGameMove * 2);
+                int halfMoves = (int)(MaxGameMove * 2);
 
-                bool tf = ((int)fst % 2 != 0);
+                bool oddHalfMoves = (halfMoves % 2 != 0);
 			   
-			    for (int i = 0; i < fst; i += 2)
+			    for (int i = 0; i < halfMoves; i += 2)
 			    {
 			    	if (i < iListCount)
 			    	{
-						if (((i == fst - 1) & tf) || i + 1 >= iListCount)
+						if (((i == halfMoves - 1) & oddHalfMoves) || i + 1 >= iListCount)
 						{
 							line += PGNCore.ConvertMoveToLang(moveList[i].Trim(), "", Lang, index, false);
 						}
