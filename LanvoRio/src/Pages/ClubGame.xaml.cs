@@ -308,9 +308,9 @@ namespace LanvoRio.Pages
                 PGNParser parser = new PGNParser(Device.OnPlatform<string>("1game.pgn", "Content/1game.pgn", "1game.pgn"));
                 List<string> games = await parser.ParseLines(numeros);
 
-                var i = 1; uint n = 0;
-                // With n at 0 this always takes the Pieces member whose value is 1.
-                var lang = ((ConfigGames.Pieces)(1 + n)).ToString();
+                var i = 1;
+                // The club board always writes its moves in figurines.
+                var lang = ConfigGames.Pieces.Figurine.ToString();
                 List<string> lstgamesresult = new List<string>();
                 foreach (string g in games)
                 {
